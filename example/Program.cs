@@ -61,9 +61,6 @@ namespace Example
 							scheduler.CancelReservation(f[1], f[2]);
 							Console.WriteLine("OK");
 							break;
-						default:
-							Console.WriteLine("folder, extension, stations, profile, reserve title uniqueID station yyyy-MM-ddTHH:mm minutes, exists title uniqueID, cancel title uniqueID, quit");
-							break;
 					}
 				}
 				catch (Exception e)

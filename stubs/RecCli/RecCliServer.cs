@@ -1,6 +1,6 @@
 // A plain stand-in for the recording tool RecCli: it records nothing, it only keeps the
 // reservations it is handed, in memory, and answers the plug-in's commands from its settings.
-// Settings are lines "key=value": port, folder, extension, and station and command once each.
+// Settings are lines "key=value": port, folder, extension, and a line for each station and command.
 using System;
 using System.Collections.Generic;
 using System.IO;
