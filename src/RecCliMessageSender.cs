@@ -85,13 +85,14 @@ namespace RecCliPlugIn
         private string sendCommandToRecCli(string commandName, string[] sendData)
         {
             string message = "";
+            TcpClient tcpClient = null;
             try
             {
                RecCliMessageSender.debugLogging("sentCommandToServer called");
 
                 string host = "localhost";
 
-                TcpClient tcpClient = new TcpClient(host, portNo);
+                tcpClient = new TcpClient(host, portNo);
 
                 RecCliMessageSender.debugLogging("connected");
 
@@ -119,6 +120,7 @@ namespace RecCliPlugIn
             {
                 RecCliMessageSender.debugLogging(e.Message);
                 message = "Exception : " + e.Message;
+                if (tcpClient != null) tcpClient.Close();
             }
             return message;
         }
@@ -141,8 +143,8 @@ namespace RecCliPlugIn
         }
 
         /// <summary>
-        /// The first ReadByte blocks until data arrives or the peer closes, and the reply ends at
-        /// the first moment no more bytes are buffered, not at a delimiter.
+        /// Reads until the peer closes the connection, since the reply has no delimiter; a reply
+        /// that arrives in several segments is read whole.
         /// </summary>
         private string getServerResponse(NetworkStream stream)
         {
@@ -156,7 +158,7 @@ namespace RecCliPlugIn
                 {
                     cBuffer.Add((byte)ch);
                 }
-            } while (stream.DataAvailable == true);
+            } while (ch != -1);
 
             RecCliMessageSender.debugLogging("get byte data");
 

@@ -49,7 +49,7 @@ namespace RecCliPlugIn
 		{
 			int itemIndex = (int)this.commandIndexUpDown.Value;
 			string message = "";
-			if (itemIndex != 0)
+			if (itemIndex != 0 && itemIndex <= this.commandList.Length)
 			{
 				message = this.commandList[itemIndex - 1];
 			}

@@ -1,4 +1,10 @@
 using System;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using magicAnime;
 using RecCli;
@@ -62,11 +68,41 @@ namespace Tests
 		public void StationsInOrder()
 		{
 			Assert.Equal(new[] { "局A", "局B", "局C" }, scheduler.GetStations());
+
+			//	返答が二度に分かれて届いても、接続が閉じるまで読む
+			server.Stop();
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 52291);
+			listener.Start();
+			try
+			{
+				Task.Run(() =>
+				{
+					using (TcpClient client = listener.AcceptTcpClient())
+					{
+						NetworkStream stream = client.GetStream();
+						new StreamReader(stream).ReadLine();
+						byte[] first = Encoding.UTF8.GetBytes("OK:局A\t"), second = Encoding.UTF8.GetBytes("局B");
+						stream.Write(first, 0, first.Length);
+						Thread.Sleep(300);
+						stream.Write(second, 0, second.Length);
+					}
+				});
+				Assert.Equal(new[] { "局A", "局B" }, scheduler.GetStations());
+			}
+			finally
+			{
+				listener.Stop();
+				server.Start();
+			}
 		}
 
 		[Fact]
 		public void ProfilePageChoosesCommand()
 		{
+			//	保存した番号がいまのコマンドの数より大きくてもページは開く
+			((RecCliScheduler.RecCliProfile)profile).commandIndex = 3;
+			((Scheduler.ProfilePage)Activator.CreateInstance(scheduler.ProfilePageType)).Load(profile);
+
 			Scheduler.ProfilePage page = (Scheduler.ProfilePage)Activator.CreateInstance(scheduler.ProfilePageType);
 			page.Load(profile);
 			NumericUpDown upDown = (NumericUpDown)page.Controls.Find("commandIndexUpDown", true)[0];
