@@ -168,9 +168,7 @@ namespace RecCliPlugIn
                 aBuffer[i] = (byte)cBuffer[i];
             }
 
-            string retel = Encoding.UTF8.GetString(aBuffer, 0, aBuffer.Length);
-
-            return retel;
+            return Encoding.UTF8.GetString(aBuffer, 0, aBuffer.Length);
         }
 
         /// <summary>
