@@ -127,20 +127,20 @@ namespace RecCliPlugIn
 			// A null or non-RecCliProfile param makes profile null and throws here.
 			int commandIndex = profile.commandIndex;
 			
-			ArrayList stack = new ArrayList();
-			stack.Add(title);
-			stack.Add(tvStation);
+			ArrayList fields = new ArrayList();
+			fields.Add(title);
+			fields.Add(tvStation);
 			// Uses the current culture's date format, so the receiver has to parse that format.
-			stack.Add(startDateTime.ToString());
-			stack.Add(minute.ToString());
-			stack.Add(uniqueID.ToString());
+			fields.Add(startDateTime.ToString());
+			fields.Add(minute.ToString());
+			fields.Add(uniqueID.ToString());
 			// 0 means no command chosen, so the field is left out and five fields are sent instead
 			// of six.
 			if(commandIndex!=0)
 			{
-				stack.Add(commandIndex.ToString());
+				fields.Add(commandIndex.ToString());
 			}
-			string[] sendData = (string[])stack.ToArray(typeof(string));
+			string[] sendData = (string[])fields.ToArray(typeof(string));
 			recCliMessageSender.sendCommand("MakeReservation", sendData, "番組「"+title+"」の予約に失敗しました\n");
 		}
 		//	個別のスケジューラの予約キャンセル処理を行う
@@ -165,18 +165,18 @@ namespace RecCliPlugIn
 		public override List<string> GetStations()
 		{
 			debugLogging("GetStations");
-			List<string> stackList = new List<string>();
+			List<string> stationList = new List<string>();
 			string[] sendData = { };
 			string result = recCliMessageSender.sendCommand("GetStations", sendData, "RecCliへの登録されている全テレビ局名問い合わせに失敗しました");
 			char[] separator = { '\t' };
 			// Names arrive tab-separated; an empty reply gives a list holding one empty string.
-			string[] stack = result.Split(separator);
+			string[] stations = result.Split(separator);
 
-			for (int i = 0; i < stack.Length; i++)
+			for (int i = 0; i < stations.Length; i++)
 			{
-				stackList.Add(stack[i]);
+				stationList.Add(stations[i]);
 			}
-			return stackList;
+			return stationList;
 		}
 		public static void debugLogging(string title)
 		{
